@@ -42,6 +42,7 @@ while ((_line = Console.ReadLine()) != null)
         case "magnet": _ui.MagnetActivated(); break;
         case "special": _ui.SpecialVehicleActivated(); break;
         case "milestone" when _hasNumber:
+            GameObject.FindGameObjectWithTag("MilestoneCross")?.SetActive(false);
             _ui.UpdateMilestone();
             _ui.ExtendTimer((int)_number);
             break;
