@@ -60,7 +60,9 @@ while ((_line = Console.ReadLine()) != null)
     Print();
 }
 
-static string Show(string _part) => Shows(_part) ? "on" : "off";
+static string OnOff(bool _on) => _on ? "on" : "off";
+
+static string Show(string _part) => OnOff(Shows(_part));
 
 static void Print()
 {
@@ -84,8 +86,8 @@ static void Print()
     Console.WriteLine($"mission: {Text("goalInfo")}  progress: {Text("missionPregressText")}"
         + $"  reward: {Text("rewardInfo")}");
     Console.WriteLine($"revive: {Slider("reviveSlider"):0.00}  ad button: "
-        + $"{(parts["reviveRewardBtn"].GetComponent<Button>().interactable ? "on" : "off")}"
-        + $"  banner: {(Advertisements.Instance.bannerShown ? "on" : "off")}");
+        + $"{OnOff(parts["reviveRewardBtn"].GetComponent<Button>().interactable)}"
+        + $"  banner: {OnOff(Advertisements.Instance.bannerShown)}");
     Console.WriteLine($"car: shield {Show("shieldEffect")}, magnet {Show("magnetEffect")}, "
         + $"model {(Shows("specialVehicleModel") ? "special" : "normal")}"
         + $"  traffic: {GameObject.FindGameObjectsWithTag("Enemy").Length} cars  road speed: {ScrollTexture.instance.ScrollSpeed}");
