@@ -193,8 +193,10 @@ namespace CysaNo.Tests
         {
             Play();
             Engine.Run(1);
+            Game.canShowAds = false;
             UI.GameOver();
             Engine.Run(0.6f);
+            Assert.False(Advertisements.Instance.bannerShown);
             Assert.True(Shows("reviveMenuPanel"));
             Assert.False(Shows("gameMenuPanel"));
             Assert.Equal(Mathf.RoundToInt(Game.currentDistance), Game.lastDistance);

@@ -639,7 +639,10 @@ namespace CysaNo
             reviveMenuPanel.SetActive(true);
 
             GameManager.instance.lastDistance = Mathf.RoundToInt(GameManager.instance.currentDistance);
-            Advertisements.Instance.ShowBanner(BannerPosition.BOTTOM);
+            if (GameManager.instance.canShowAds)
+            {
+                Advertisements.Instance.ShowBanner(BannerPosition.BOTTOM);
+            }
         }
 
         public void RevivePlayer(string value)
